@@ -21,6 +21,7 @@ public class SkinLineBase : SkinEltBase
 	public bool m_ForceRecomputeMesh;
 
 	public SkinLineBase(ElementBase element) : base(element){}
+	public override void SetSkinInfoFromState(ElementBase.State _State) { gb =_State; }
 	
 	public override SkinBase Clone()
 	{

@@ -8,8 +8,6 @@ using VALROVIA.Core;
 using TalreLin.Geometry.Display;
 using TalreLin.Geometry.Utilities;
 using TalreLin.Geometry.Core.Display;
-using TalreLin.Geometry.Instructions;
-using TalreLin.Geometry.Menus.Instructions;
 
 using TalreLin.Geometry.Core.Elements.Shapes;
 using TalreLin.Geometry.Skins.Fx;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TalreLin.Geometry.Core.Elements.Collisions;
 
 namespace TalreLin.Geometry.Core.Elements.Characters
 {

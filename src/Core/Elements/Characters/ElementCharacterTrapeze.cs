@@ -128,8 +128,8 @@ namespace TalreLin.Geometry.Core.Elements.Characters
 			
 			// Draw the ropes.
             float dist = Vector2.Distance( m_PntQueue0, m_RMacaron1.center );
-            ElementCharacterIso.DrawLine( m_PntQueue0, _RMacaron1.center, dist/10.0f, Color.white, m_TexQueue );            
-            ElementCharacterIso.DrawLine( m_PntQueue0, _RMacaron2.center, dist/10.0f, Color.white, m_TexQueue );
+            ElementCharacterTriRect.DrawLine( m_PntQueue0, _RMacaron1.center, dist/10.0f, Color.white, m_TexQueue );            
+            ElementCharacterTriRect.DrawLine( m_PntQueue0, _RMacaron2.center, dist/10.0f, Color.white, m_TexQueue );
 			
 			// And the two swings. 
             DrawRect( _RMacaron1, m_AlphaMacaron1, Color.white, m_TexMacaron );

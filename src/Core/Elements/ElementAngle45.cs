@@ -1,0 +1,6 @@
+namespace TalreLin.Geometry.Core.Elements
+{
+    public class ElementAngle45 : ElementAngleBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TalreLin.Geometry.Core.Elements.Shapes
+{
+    /// <summary>
+    /// Takes its parent's character.
+    /// </summary>
+    public class ElementShapeTriIso : ElementShapeTriBase
+    {
+    }
+}

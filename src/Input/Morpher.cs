@@ -1,0 +1,21 @@
+namespace TalreLin.Geometry.Input
+{
+    /// <summary>
+    /// Morphs a pen stroke into a shape. Nothing in the game starts a morph, so isMorphing stays
+    /// false.
+    /// </summary>
+    public class Morpher
+    {
+        public bool isMorphing = false;
+        private readonly TouchPen m_Pen;
+
+        public Morpher( TouchPen _pen )
+        {
+            m_Pen = _pen;
+        }
+
+        public void MorphUserShape() { }
+
+        public void Clean() { }
+    }
+}
