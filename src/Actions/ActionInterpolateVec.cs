@@ -5,36 +5,34 @@ using TalreLin.Geometry.Utilities;
 namespace TalreLin.Geometry.Actions
 {
     /// <summary>
-    /// The vector form of ActionInterpolate; raises m_UpdateValue each step.
+    /// The vector form of ActionInterpolate, over the same eased progress; raises m_UpdateValue
+    /// each step.
     /// </summary>
     public class ActionInterpolateVec : ActionBase
     {
         public event Action m_UpdateValue;
 
-        private readonly InterpolationUtility.Equations m_Equation;
+        private readonly ActionInterpolate m_Progress;
         private readonly Vector3 m_From;
         private readonly Vector3 m_To;
-        private readonly float m_Duration;
-        private readonly Action m_OnDone;
-        private Vector3 m_Value;
 
         public ActionInterpolateVec( InterpolationUtility.Equations _eq, Vector3 _from, Vector3 _to, float _duration, Action _onDone )
         {
-            m_Equation = _eq;
-            m_From = m_Value = _from;
+            m_From = _from;
             m_To = _to;
-            m_Duration = _duration;
-            m_OnDone = _onDone;
+            m_Progress = new ActionInterpolate( _eq, 0, 1, _duration, _onDone );
+            m_Progress.updateValueCallback += () => m_UpdateValue?.Invoke();
         }
 
-        public Vector3 GetValue() { return m_Value; }
+        public Vector3 GetValue()
+        {
+            return m_From + ( m_To - m_From ) * m_Progress.GetValue();
+        }
 
         protected override void OnUpdate()
         {
-            float t = Progress( m_Duration );
-            m_Value = m_IsDone ? m_To : m_From + ( m_To - m_From ) * InterpolationUtility.Evaluate( m_Equation, t );
-            m_UpdateValue?.Invoke();
-            if( m_IsDone ) m_OnDone?.Invoke();
+            m_Progress.Update();
+            m_IsDone = m_Progress.IsDone();
         }
     }
 }
