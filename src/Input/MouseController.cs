@@ -39,10 +39,12 @@ namespace TalreLin.Geometry.Input
         {
             m_PrecEvt = m_CurrentEvt.Clone();
             m_DoEmit = false;
+            // The press picks the master finger, whose position is read next.
+            bool down = MouseFingerAdv.InputButtonDown();
             Vector2 inputPos = MouseFingerAdv.InputPos();
             bool release = false;
 
-            if( MouseFingerAdv.InputButtonDown() )
+            if( down )
             {
                 m_IsDraging = false;
                 m_CurrentEvt.m_Type = Type.ClicUp;
