@@ -285,8 +285,13 @@ public class Camera : Component
     public RenderTexture targetTexture { get; set; }
     public int cullingMask { get; set; } = -1;
 
+    public delegate void CameraCallback(Camera cam);
+    public static CameraCallback onPreRender;
+
+    // Draws nothing; only tells onPreRender, as Unity does before a camera renders.
     public void Render()
     {
+        onPreRender?.Invoke(this);
     }
 }
 
