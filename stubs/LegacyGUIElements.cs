@@ -12,5 +12,4 @@ public class GUIElementReplacement : MonoBehaviour
 
 public class GUITextureReplacement : GUIElementReplacement
 {
-    public Texture texture;
 }

@@ -7,12 +7,7 @@ namespace TalreLin.Geometry.Input
     public class Morpher
     {
         public bool isMorphing = false;
-        private readonly TouchPen m_Pen;
-
-        public Morpher( TouchPen _pen )
-        {
-            m_Pen = _pen;
-        }
+        public Morpher( TouchPen _pen ) { }
 
         public void MorphUserShape() { }
 

@@ -9,7 +9,6 @@ public static class Debug
 {
     public static void Log(object message) => Console.Out.WriteLine(message);
     public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
-    public static void LogError(object message) => Console.Out.WriteLine(message);
 }
 
 public static class Application

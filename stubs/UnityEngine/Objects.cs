@@ -50,23 +50,6 @@ public class Component : Object
 
     public T GetComponent<T>() where T : class => gameObject?.GetComponent<T>();
 
-    protected override Object CloneObject()
-    {
-        if (gameObject is null)
-        {
-            return base.CloneObject();
-        }
-        return Instantiate(gameObject).components[gameObject.components.IndexOf(this)];
-    }
-
-    internal virtual Component CopyInto(GameObject target)
-    {
-        var copy = (Component)base.CloneObject();
-        copy.started = false;
-        target.Attach(copy);
-        return copy;
-    }
-
     internal override void DestroyNow()
     {
         destroyed = true;
@@ -142,35 +125,6 @@ public sealed class GameObject : Object
         component.gameObject = this;
         component.name = name;
         components.Add(component);
-    }
-
-    protected override Object CloneObject()
-    {
-        var created = new List<Component>();
-        GameObject copy = CopyTree(null, created);
-        created.ForEach(c => EngineLoop.SendMessage(c, "Awake"));
-        return copy;
-    }
-
-    private GameObject CopyTree(Transform parent, List<Component> created)
-    {
-        var copy = new GameObject(name) { layer = layer, active = active };
-        copy.trans.SetParentKeepLocal(parent);
-        copy.trans.localPosition = trans.localPosition;
-        copy.trans.localScale = trans.localScale;
-        copy.trans.eulerAngles = trans.eulerAngles;
-        foreach (Component c in components)
-        {
-            if (c is not Transform)
-            {
-                created.Add(c.CopyInto(copy));
-            }
-        }
-        foreach (Transform child in trans)
-        {
-            child.gameObject.CopyTree(copy.trans, created);
-        }
-        return copy;
     }
 
     internal override void DestroyNow()
@@ -261,13 +215,6 @@ public class LineRenderer : Renderer
     public void SetVertexCount(int count) => Array.Resize(ref positions, Math.Max(0, count));
     public void SetPosition(int index, Vector3 position) => positions[index] = position;
     public Vector3 GetPosition(int index) => positions[index];
-
-    internal override Component CopyInto(GameObject target)
-    {
-        var copy = (LineRenderer)base.CopyInto(target);
-        copy.positions = (Vector3[])positions.Clone();
-        return copy;
-    }
 }
 
 public class ParticleSystem : Component
@@ -303,12 +250,6 @@ public class Material : Object
 
     public Material()
     {
-    }
-
-    public Material(Material source)
-    {
-        name = source.name;
-        CopyTables(source);
     }
 
     public Color color
@@ -350,10 +291,6 @@ public class Material : Object
 
 public class TextAsset : Object
 {
-    public TextAsset() : this("")
-    {
-    }
-
     public TextAsset(string text) => this.text = text;
 
     public string text { get; }
