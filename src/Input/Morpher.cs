@@ -7,6 +7,7 @@ namespace TalreLin.Geometry.Input
     public class Morpher
     {
         public bool isMorphing = false;
+
         public Morpher( TouchPen _pen ) { }
 
         public void MorphUserShape() { }
