@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace TalreLin.Geometry.Input
 {
-    public class SwipeTrail
-    {
-        public static List<Vector2> m_LPointHistory = new List<Vector2>();
-    }
+	public class SwipeTrail
+	{
+		public static List<Vector2> m_LPointHistory = new List<Vector2>();
+	}
 }

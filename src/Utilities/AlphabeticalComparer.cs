@@ -8,9 +8,9 @@ namespace TalreLin.Geometry.Utilities
     /// </summary>
     public class AlphabeticalComparer : IComparer
     {
-        public int Compare( object x, object y )
+        public int Compare(object x, object y)
         {
-            return string.Compare( x?.ToString(), y?.ToString(), StringComparison.InvariantCulture );
+            return string.Compare(x?.ToString(), y?.ToString(), StringComparison.InvariantCulture);
         }
     }
 }

@@ -14,9 +14,9 @@ namespace TalreLin.Geometry.Utilities
         {
             get
             {
-                if( !m_Instance )
+                if (!m_Instance)
                 {
-                    m_Instance = new GameObject( typeof( T ).Name ).AddComponent<T>();
+                    m_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
                 }
                 return m_Instance;
             }

@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine (Unity can't run here): GUI and Graphics calls write a text trace, GL fills pixels.
+// Stand-in for UnityEngine (Unity can't run here): GUI and Graphics draw calls write a text trace, Graphics.Blit and GL fill pixels.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine;
 
-public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+public enum TextAnchor { UpperLeft }
 
 public class GUIStyle
 {

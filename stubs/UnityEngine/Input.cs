@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity can't run here): input, screen and time, driven by the tests.
+// Stand-in for UnityEngine (Unity can't run here): input, screen and time, driven by the host (example/ or the tests).
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -95,7 +95,6 @@ public static class Time
     public static float time { get; private set; }
     public static float deltaTime { get; private set; }
     public static float realtimeSinceStartup { get; private set; }
-    public static float fixedDeltaTime { get; private set; } = 0.02f;
 
     internal static void Advance(float step)
     {

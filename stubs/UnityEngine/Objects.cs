@@ -49,12 +49,6 @@ public class Component : Object
     public Transform transform => gameObject?.transform;
 
     public T GetComponent<T>() where T : class => gameObject?.GetComponent<T>();
-
-    internal override void DestroyNow()
-    {
-        destroyed = true;
-        gameObject?.components.Remove(this);
-    }
 }
 
 public class MonoBehaviour : Component
@@ -190,10 +184,6 @@ public class Transform : Component, IEnumerable
         parentTransform = value;
         value?.children.Add(this);
     }
-
-    internal override void DestroyNow()
-    {
-    }
 }
 
 public class Renderer : Component
@@ -207,11 +197,11 @@ public class LineRenderer : Renderer
     private Vector3[] positions = new Vector3[0];
 
     public bool useWorldSpace { get; set; } = true;
-    public float startWidth { get; set; } = 1f;
-    public float endWidth { get; set; } = 1f;
     public int positionCount => positions.Length;
 
-    public void SetWidth(float start, float end) => (startWidth, endWidth) = (start, end);
+    public void SetWidth(float start, float end)
+    {
+    }
     public void SetVertexCount(int count) => Array.Resize(ref positions, Math.Max(0, count));
     public void SetPosition(int index, Vector3 position) => positions[index] = position;
     public Vector3 GetPosition(int index) => positions[index];
@@ -224,13 +214,11 @@ public class ParticleSystem : Component
 
 public class TextMesh : Component
 {
-    public string text { get; set; }
 }
 
 public class Camera : Component
 {
     public RenderTexture targetTexture { get; set; }
-    public int cullingMask { get; set; } = -1;
 
     public delegate void CameraCallback(Camera cam);
     public static CameraCallback onPreRender;

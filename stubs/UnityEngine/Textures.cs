@@ -3,10 +3,10 @@ using System;
 
 namespace UnityEngine;
 
-public enum FilterMode { Point, Bilinear, Trilinear }
-public enum TextureFormat { ARGB32, RGBA32, RGB24 }
-public enum RenderTextureFormat { ARGB32, Default }
-public enum RenderTextureReadWrite { Default, Linear, sRGB }
+public enum FilterMode { Point, Bilinear }
+public enum TextureFormat { ARGB32 }
+public enum RenderTextureFormat { ARGB32 }
+public enum RenderTextureReadWrite { Default }
 
 public class Texture : Object
 {
@@ -84,13 +84,6 @@ public class Texture2D : Texture
     }
 
     internal override Color Sample(int x, int y) => pixels == null && placeholder ? Color.black : GetPixel(x, y);
-
-    protected override Object CloneObject()
-    {
-        var copy = (Texture2D)base.CloneObject();
-        copy.pixels = (Color[])pixels?.Clone();
-        return copy;
-    }
 }
 
 public class RenderTexture : Texture
@@ -118,11 +111,4 @@ public class RenderTexture : Texture
     internal override Color Sample(int x, int y) => pixels[y * width + x];
 
     internal void Fill(int x, int y, Color color) => pixels[y * width + x] = color;
-
-    protected override Object CloneObject()
-    {
-        var copy = (RenderTexture)base.CloneObject();
-        copy.pixels = (Color[])pixels.Clone();
-        return copy;
-    }
 }
