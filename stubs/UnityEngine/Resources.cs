@@ -36,10 +36,6 @@ public static class Resources
         {
             result = new TextAsset(File.ReadAllText(file + ".json"));
         }
-        else if (File.Exists(file + ".txt"))
-        {
-            result = new TextAsset(File.ReadAllText(file + ".txt"));
-        }
         if (result != null)
         {
             result.name = path;
