@@ -134,7 +134,7 @@ public class CollisionTests
     }
 
     [Fact]
-    public void MeshPass_SwapsLengthAndAngleMaterialsClearsOtherLayersThenRestores()
+    public void MeshPass_SwapsListedMaterialsClearsOtherLayersThenRestores()
     {
         TestScene.Start( 3 );
         Transform root = ShapeManager.Instance.m_ObjRoot.transform;
@@ -144,34 +144,47 @@ public class CollisionTests
         GameObject plain = new GameObject( "Plain" ) { layer = 10 }, line = new GameObject( "Line" ) { layer = 10 };
         line.AddComponent<SkinMeshEltBaseBehaviour>().m_SkinLB = new SkinLineBase( new ElementCargoLine() );
         plain.transform.parent = line.transform.parent = root;
+        meshes[0].gameObject.layer = 10;
         Ccm.m_ComputeCollision++;
         TestScene.Frames( 2 );
         Assert.Equal( mats, rends.Select( r => r.material ) );
-        Assert.True( plain.layer == 10 && line.layer == 10 );
-        Assert.All( meshes, m => Assert.NotNull( m.m_SkinLB.element.m_CollisionMaterial ) );
-        bool seen = false;
-        Camera.onPreRender = cam =>
+        Assert.True( plain.layer == 10 && line.layer == 10 && meshes[0].gameObject.layer == 10 );
+        // Lengths stay out of the map until SetDrawLength( true ).
+        Assert.IsType<ElementLength>( meshes[0].m_SkinLB.element );
+        Assert.Null( meshes[0].m_SkinLB.element.m_CollisionMaterial );
+        foreach( bool drawLength in new[] { false, true } )
         {
-            for( int i = 0; i < rends.Length; i++ )
+            Ccm.SetDrawLength( drawLength );
+            bool seen = false;
+            Camera.onPreRender = cam =>
             {
-                ElementBase e = meshes[i].m_SkinLB.element;
-                Assert.Same( e.m_CollisionMaterial, rends[i].material );
-                Assert.Equal( e.GetColorID(), e.m_CollisionMaterial.color );
+                for( int i = 0; i < rends.Length; i++ )
+                {
+                    ElementBase e = meshes[i].m_SkinLB.element;
+                    if( i == 0 && !drawLength )
+                    {
+                        Assert.Same( mats[i], rends[i].material );
+                        Assert.Equal( 0, meshes[i].gameObject.layer );
+                        continue;
+                    }
+                    Assert.Same( e.m_CollisionMaterial, rends[i].material );
+                    Assert.Equal( e.GetColorID(), e.m_CollisionMaterial.color );
+                }
+                Assert.True( plain.layer == 0 && line.layer == 0 );
+                seen = true;
+            };
+            try
+            {
+                Ccm.ComputeCollisionTexture();
             }
-            Assert.True( plain.layer == 0 && line.layer == 0 );
-            seen = true;
-        };
-        try
-        {
-            Ccm.ComputeCollisionTexture();
+            finally
+            {
+                Camera.onPreRender = null;
+            }
+            Assert.True( seen );
+            Assert.Equal( mats, rends.Select( r => r.material ) );
+            Assert.True( plain.layer == 10 && line.layer == 10 && meshes[0].gameObject.layer == 10 );
         }
-        finally
-        {
-            Camera.onPreRender = null;
-        }
-        Assert.True( seen );
-        Assert.Equal( mats, rends.Select( r => r.material ) );
-        Assert.True( plain.layer == 10 && line.layer == 10 );
     }
 
     [Fact]

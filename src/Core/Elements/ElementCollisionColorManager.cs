@@ -55,7 +55,7 @@ namespace TalreLin.Geometry.Core.Elements
     private Material m_Material;
 
     private readonly float m_RendSizeFactor = 2.0f;
-    private readonly bool m_DrawLength;
+    private bool m_DrawLength;
     private bool m_DrawLengthTmp;
     private bool m_GoComputeMap = false;
     private bool m_ZoomMove = false;
@@ -98,7 +98,7 @@ namespace TalreLin.Geometry.Core.Elements
       {
         if (AElt[i].m_DrawCollision)
         {
-          if (AElt[i] is ElementShapeBase || AElt[i] is ElementMacaron)
+          if (Array.Exists(_Atype, _t => _t.IsInstanceOfType(AElt[i])))
           {
             AElt[i].DrawCollision(m_Material, AElt[i].GetColorID());
           }
@@ -150,7 +150,7 @@ namespace TalreLin.Geometry.Core.Elements
           SkinMeshEltBaseBehaviour sO = t.gameObject.GetComponent<SkinMeshEltBaseBehaviour>();
           if (sO.m_SkinLB.element != null && sO.m_SkinLB.element.m_DrawCollision)
           {
-            if (sO.m_SkinLB.element is ElementLength || sO.m_SkinLB.element is ElementAngleBase)
+            if (Array.Exists(_Atype, _t => _t.IsInstanceOfType(sO.m_SkinLB.element)))
             {
               _AMaterial.Add(t.GetComponent<Renderer>().material);
               ElementBase elt = sO.m_SkinLB.element;
@@ -160,8 +160,8 @@ namespace TalreLin.Geometry.Core.Elements
             }
             else
             {
-              // Leaves that are not lengths or angles go to layer 0, while the collision camera
-              // draws.
+              // Leaves whose element is not of a listed type go to layer 0, while the collision
+              // camera draws.
               t.gameObject.layer = 0;
             }
           }
@@ -190,7 +190,7 @@ namespace TalreLin.Geometry.Core.Elements
 
           if (sO.m_SkinLB.element != null && sO.m_SkinLB.element.m_DrawCollision)
           {
-            if (sO.m_SkinLB.element is ElementLength || sO.m_SkinLB.element is ElementAngleBase)
+            if (Array.Exists(_Atype, _t => _t.IsInstanceOfType(sO.m_SkinLB.element)))
             {
               t.GetComponent<Renderer>().material = _AMaterial[_cpt];
               _cpt++;
@@ -285,7 +285,7 @@ namespace TalreLin.Geometry.Core.Elements
     {
       if (m_DrawLengthTmp != _value)
       {
-        m_DrawLengthTmp = _value;
+        m_DrawLength = m_DrawLengthTmp = _value;
       }
     }
 
