@@ -127,7 +127,6 @@ public class MouseTests
 
             // Forced rects: widened by 20 then scaled to the screen (x2 here).
             Screen.SetResolution( 2048, 1536, false );
-            MouseFingerAdv.m_MasterFinger = -1;
             MouseFingerAdv.m_EventRectForced = true;
             MouseFingerAdv.SetLEventRect( new List<Rect> { new Rect( 500, 500, 10, 10 ) } );
             MouseFingerAdv.SetLEventRect( new List<Rect> { r } );

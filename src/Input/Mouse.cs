@@ -243,7 +243,8 @@ namespace TalreLin.Geometry.Input
 	public class MouseFingerAdv
 	{
 		/// <summary>
-		/// -1 means no master finger. Only the InputButtonDown overloads set it.
+		/// -1 means no master finger. The InputButtonDown overloads set it and the InputButtonUp
+		/// overloads free it when it lifts.
 		/// </summary>
 		public static int m_MasterFinger = -1;
 
@@ -293,7 +294,7 @@ namespace TalreLin.Geometry.Input
 			m_LTouchPosInfo.Add(new TouchPosInfo(_pos, _tp));
 
 			//---------------------------------
-			if(m_LTouchPosInfo.Count > 100)
+			if(m_LTouchPosInfo.Count > m_NbTouchPos)
 				m_LTouchPosInfo.RemoveAt(0);
 			
 		}
@@ -448,12 +449,18 @@ namespace TalreLin.Geometry.Input
 						{
 							stillPresent = true;
 							if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+							{
+								m_MasterFinger = -1;
 								return true;
+							}
 						}
 					}
 					// With no master finger, multi-touch mode reports a release on every call.
 					if(!stillPresent)
+					{
+						m_MasterFinger = -1;
 						return true;
+					}
 				}
 				else
 					return true;
@@ -487,7 +494,9 @@ namespace TalreLin.Geometry.Input
 						if(touch.fingerId == m_MasterFinger && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
 						{
 							// A master finger that vanishes without an Ended or Canceled phase is
-							// not reported here.
+							// not reported here. One that lifts outside the rect is freed all the
+							// same.
+							m_MasterFinger = -1;
 							Vector2 pos = touch.position;
 							pos.y = Screen.height-pos.y;
 							if(_rect.Contains(pos))

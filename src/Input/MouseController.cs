@@ -91,7 +91,6 @@ namespace TalreLin.Geometry.Input
 			if(release)
 			{
 				m_IsDraging = false;
-				MouseFingerAdv.m_MasterFinger = -1;
 			}
 		}
 	}
