@@ -103,7 +103,7 @@ public class SkinTests
             return s.m_LCoin.Select( c => c.m_Rct.OriginRect.center.x ).ToArray();
         }
         ElementCargoLine Line( float _len ) => new ElementCargoLine { m_P2 = new Vector2( _len, 0 ) };
-        Assert.Equal( new[] { -12f, 52, 116, 180, 244 }, Coins( Line( 232 ) ) );
+        Assert.Equal( new[] { 20f, 84, 148, 212 }, Coins( Line( 232 ) ) );
         Assert.Equal( new[] { 16f }, Coins( Line( 32 ) ) );
         Assert.Empty( Coins( Line( 31 ) ) );
         Assert.Empty( Coins( new ElementLineBase { m_P2 = new Vector2( 232, 0 ) } ) );
@@ -120,11 +120,13 @@ public class SkinTests
         mario.Draw();
         still.Draw();
         EngineLoop.Trace = null;
-        Assert.Equal( 5, trace.ToString().Split( '\n' ).Count( l => l.Contains( "Skin/Mario/atlascoinspinJaune" ) ) );
+        Assert.Equal( 4, trace.ToString().Split( '\n' ).Count( l => l.Contains( "Skin/Mario/atlascoinspinJaune" ) ) );
         Assert.Null( still.m_LCoin );
         target.m_P2 = new Vector2( 32, 0 );
         mario.Draw();
-        Assert.Equal( 5, mario.m_LCoin.Count );
+        Assert.Equal( 4, mario.m_LCoin.Count );
+        // Each draw keeps the coin centred where it was made.
+        Assert.Equal( new Vector2( 20, 0 ), mario.m_LCoin[0].m_Rct.OriginRect.center );
     }
 
     [Fact]

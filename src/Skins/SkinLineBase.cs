@@ -54,9 +54,9 @@ public class SkinLineBase : SkinEltBase
 			Vector2 vec =((ElementLineBase)element).m_P2 - ((ElementLineBase)element).m_P1;
 			Vector2 dir =vec.normalized;
 			float length =vec.magnitude;
-			// Length 232: floor(200/50)=4, vreste=232-256=-24, five coins at offsets -12, 52, 116,
-			// 180, 244. Lengths 32 to 81 give one coin at the midpoint; under 32 give none.
-			float nbcoin =Mathf.FloorToInt((length - 32)/50);
+			// Length 232: floor(200/64)=3, vreste=232-192=40, four coins at offsets 20, 84, 148,
+			// 212. Lengths 32 to 95 give one coin at the midpoint; under 32 give none.
+			float nbcoin =Mathf.FloorToInt((length - 32)/64);
 			float vreste =length - nbcoin*64;
 			for (int i=0; i<nbcoin+1; i++)
 			{
@@ -266,8 +266,8 @@ public class SkinLineBase : SkinEltBase
 			float h=32/GUIUtility.zoomFactor;
 			m_Rct.SetOriginRect(
 				new Rect(
-					m_Rct.OriginRect.x -w/2,
-					m_Rct.OriginRect.y -h/2,
+					m_Rct.OriginRect.x +m_Rct.OriginRect.width/2 -w/2,
+					m_Rct.OriginRect.y +m_Rct.OriginRect.height/2 -h/2,
 					w,
 					h)
 				);
