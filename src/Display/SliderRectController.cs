@@ -66,6 +66,8 @@ namespace TalreLin.Geometry.Display
 			textureCleaner = (Texture2D) Resources.Load("Std/Tex/Simple/TextureCleaner");
 
 			// Render texture related
+			if( renderTexture != null )
+				renderTexture.Release();
 			renderTexture = new RenderTexture( (int)( screenSize.x ), (int) ( screenSize.y ), 0, RenderTextureFormat.ARGB32 );
 			// Slide rect normalised to the render texture with y flipped. Example: a rect at y
 			// 100, height 200 in a 768-high texture gives y (768-300)/768 = 0.609.
