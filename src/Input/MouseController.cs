@@ -42,7 +42,6 @@ namespace TalreLin.Geometry.Input
 			// The press picks the master finger, whose position is read next.
 			bool down = MouseFingerAdv.InputButtonDown();
 			Vector2 inputPos = MouseFingerAdv.InputPos();
-			bool release = false;
 
 			if(down)
 			{
@@ -72,7 +71,7 @@ namespace TalreLin.Geometry.Input
 			}
 			else if(MouseFingerAdv.InputButtonUp())
 			{
-				release = true;
+				m_IsDraging = false;
 				if(m_PrecEvt.m_Type == Type.DragMove)
 				{
 					m_CurrentEvt.m_Type = Type.DragEnd;
@@ -87,10 +86,6 @@ namespace TalreLin.Geometry.Input
 			{
 				m_CurrentEvt.m_MouseStartPos = m_CurrentEvt.m_MousePos;
 				m_CurrentEvt.m_StartRealPos = m_CurrentEvt.m_RealPos;
-			}
-			if(release)
-			{
-				m_IsDraging = false;
 			}
 		}
 	}
