@@ -455,13 +455,13 @@ namespace TalreLin.Geometry.Input
 							}
 						}
 					}
-					// With no master finger, multi-touch mode reports a release on every call.
 					if(!stillPresent)
 					{
 						m_MasterFinger = -1;
 						return true;
 					}
 				}
+				// With no master finger, multi-touch mode reports a release on every call.
 				else
 					return true;
 
@@ -861,7 +861,7 @@ namespace TalreLin.Geometry.Input
 			{
 				for(int i=0; i<m_LTouch.Count; i++)
 					pos += m_LTouch[i].m_CurrentEvt.m_MousePos;
-				pos /= (float)m_LTouch.Count;
+				pos /= m_LTouch.Count;
 			}
 			return pos;
 		}
@@ -873,7 +873,7 @@ namespace TalreLin.Geometry.Input
 			{
 				for(int i=0; i<m_LTouch.Count; i++)
 					pos += m_LTouch[i].m_CurrentEvt.m_MouseStartPos;
-				pos /= (float)m_LTouch.Count;
+				pos /= m_LTouch.Count;
 			}
 			return pos;
 		}
@@ -886,7 +886,7 @@ namespace TalreLin.Geometry.Input
 			{
 				for(int i=0; i<m_LTouch.Count; i++)
 					pos += m_LTouch[i].m_CurrentEvt.m_RealPos;
-				pos /= (float)m_LTouch.Count;
+				pos /= m_LTouch.Count;
 			}
 			return pos;
 		}
@@ -898,7 +898,7 @@ namespace TalreLin.Geometry.Input
 			{
 				for(int i=0; i<m_LTouch.Count; i++)
 					pos += m_LTouch[i].m_CurrentEvt.m_StartRealPos;
-				pos /= (float)m_LTouch.Count;
+				pos /= m_LTouch.Count;
 			}
 			return pos;
 		}
@@ -939,29 +939,29 @@ namespace TalreLin.Geometry.Input
 					// frame's event.
 					m_PrecEvt = m_CurrentEvt.Clone();
 					ComputeCurrentEvtType();
-					ComputeurrentEvt();
+					ComputeCurrentEvt();
 				}
 			}
 			
 			//---------------------------------------------------
 			bool RefreshTouch()
 			{
-				bool b = false;
+				bool found = false;
 				foreach (Touch touch in UnityEngine.Input.touches)
 				{
 					if(touch.fingerId == m_Touch.fingerId)
 					{
 						m_Touch = touch;
-						b = true;
+						found = true;
 					}
 				}
-				if(!b)
+				if(!found)
 					m_KillMe = true;
 				
-				return b;
+				return found;
 			}
 			//---------------------------------------------------
-			public void ComputeurrentEvt()
+			public void ComputeCurrentEvt()
 			{
 				m_CurrentEvt.m_MousePos = m_Touch.position;
 				m_CurrentEvt.m_MousePos.y = Screen.height - m_CurrentEvt.m_MousePos.y;
