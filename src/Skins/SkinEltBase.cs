@@ -55,7 +55,7 @@ public class SkinEltBase : SkinBase
 		if (element!=null) lpnt.AddRange(element.GetPntShape());
 
 		if (lpnt.Count ==4) PrepareListPnt(ref lpnt);
-		PatchEndOfWord(ref lpnt);
+		PatchEndOfWorld(ref lpnt);
 		return lpnt;
 	}
 	/// <summary>
@@ -85,7 +85,7 @@ public class SkinEltBase : SkinBase
 	/// from its neighbour, so the line runs off screen; if the two points coincide, the zero
 	/// direction puts the end onto its neighbour.
 	/// </summary>
-	void PatchEndOfWord(ref List<Vector2> _lpnt)
+	void PatchEndOfWorld(ref List<Vector2> _lpnt)
 	{
 		if(_lpnt.Count<2){ return; }
 		if (PntIsAtEndOfWorld(_lpnt[0]))
@@ -105,9 +105,7 @@ public class SkinEltBase : SkinBase
 
 	public virtual bool IsVisible()
 	{
-		return (element!=null && element.IsShowMesh())?
-			true
-			:false;
+		return element!=null && element.IsShowMesh();
 	}
 	public virtual void Reset()
 	{
@@ -168,7 +166,7 @@ public class SkinEltBase : SkinBase
 	{
 		// Hidden first, because Destroy takes effect only at the end of the frame.
 		if((m_SkinFxMeshBehaviour!=null)&&(m_SkinFxMeshBehaviour.gameObject!=null)){
-			m_SkinFxMeshBehaviour.gameObject.SetActive(value: false);
+			m_SkinFxMeshBehaviour.gameObject.SetActive(false);
 			if (element!=null && element is ElementAngleBase)
 			{
 				// For angles, the object three parents up is destroyed, as the inline notes show.
