@@ -13,7 +13,7 @@ namespace TalreLin.Geometry.Skins
 public class SkinLineBase : SkinEltBase
 {
 	
-	protected ElementBase.State gb;
+	protected ElementBase.State m_SkinState;
 	
 	public List<Coin> m_LCoin; // only for target
 	
@@ -21,7 +21,7 @@ public class SkinLineBase : SkinEltBase
 	public bool m_ForceRecomputeMesh;
 
 	public SkinLineBase(ElementBase element) : base(element){}
-	public override void SetSkinInfoFromState(ElementBase.State _State) { gb =_State; }
+	public override void SetSkinInfoFromState(ElementBase.State _State) { m_SkinState =_State; }
 	
 	public override SkinBase Clone()
 	{
@@ -76,11 +76,7 @@ public class SkinLineBase : SkinEltBase
 			for(int index=0; index<list.Count; index+=10){
 				count++;
 				if( count%10<6){
-					if (count%10<6)
-					{
-						m_LCoin.Add(new Coin(list[index]));
-					}
-
+					m_LCoin.Add(new Coin(list[index]));
 				}
 			}
 		}
@@ -127,7 +123,7 @@ public class SkinLineBase : SkinEltBase
 	/// </summary>
 	public override int GetNbAtlasLine()
 	{
-		switch (gb)
+		switch (m_SkinState)
 		{
 		case ElementBase.State.Target:
 		case ElementBase.State.Contextible:
@@ -142,7 +138,7 @@ public class SkinLineBase : SkinEltBase
 	}
 	public override float GetAtlasSpeed()
 	{
-		switch (gb)
+		switch (m_SkinState)
 		{
 		case ElementBase.State.Target:
 		case ElementBase.State.Contextible:
@@ -170,7 +166,7 @@ public class SkinLineBase : SkinEltBase
 		private Rect m_RctCrop =new Rect(0,0,0,0); //rectange utilisé pour cropper chaque frame
 		public RealRect m_Rct; // where to draw the anim.
 		private readonly Vector2 m_Size =Vector2.zero;
-		private float m_StartTime;// current frame
+		private float m_StartTime;// start of the current spin
 		private bool m_Animate= false;
 		private readonly bool m_ForceAnim=false;
 		
@@ -243,7 +239,7 @@ public class SkinLineBase : SkinEltBase
 			m_RctCrop.height =1;
 			m_RctCrop.y =0;
 
-			m_RctCrop.x =m_Index*m_Size.x/m_TexSheet.width;
+			m_RctCrop.x =_index*m_Size.x/m_TexSheet.width;
 		}
 		
 		public void Draw()
