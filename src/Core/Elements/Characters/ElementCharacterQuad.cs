@@ -10,7 +10,7 @@ namespace TalreLin.Geometry.Core.Elements.Characters
         /// Textures come from a Resources folder. Unlike the other shapes, a missing texture here
         /// is not logged and stays null.
         /// </summary>
-        public ElementCharacterQuad( ElementShapeQuadBase elementEquil ) : base( elementEquil )
+        public ElementCharacterQuad( ElementShapeQuadBase elementQuad ) : base( elementQuad )
         {
             m_EyeWidth = 8.0f;
             m_AssetPath = "Skin/ShapesHead/inZeGame/Quadrilatere/";

@@ -33,7 +33,7 @@ namespace TalreLin.Geometry.Core.Elements.Characters
         /// <summary>
         /// Unlike the other shapes, this one registers no JumpWin state.
         /// </summary>
-        public ElementCharacterTrapeze( ElementShapeQuadBase elementParall ) : base( elementParall )
+        public ElementCharacterTrapeze( ElementShapeQuadBase elementTrapeze ) : base( elementTrapeze )
         {
             m_EyeWidth = 8.0f;
             m_AssetPath = "Skin/ShapesHead/inZeGame/Trapeze/";
@@ -57,10 +57,10 @@ namespace TalreLin.Geometry.Core.Elements.Characters
             m_TexQueue = Resources.Load<Texture2D>("Skin/ShapesHead/Firefly/Queue");
             
 			// Position on the shape.
-			Rect _rct = elementParall.GetRctFace();
+			Rect _rct = elementTrapeze.GetRctFace();
             // The parameter is typed as any quad, but it must be an ElementShapeQuadTrapeze. Any
             // other quad throws InvalidCastException here.
-            ElementShapeQuadTrapeze _trapeze = (ElementShapeQuadTrapeze)elementParall;
+            ElementShapeQuadTrapeze _trapeze = (ElementShapeQuadTrapeze)elementTrapeze;
             Vector2 _pntF11 = Vector2.zero;
             Vector2 _pntF12 = Vector2.zero;
             _trapeze.GetFirstParallel( ref _pntF11, ref _pntF12 );
@@ -79,15 +79,15 @@ namespace TalreLin.Geometry.Core.Elements.Characters
             // Keeps the texture's aspect ratio. A 64x32 texture with half-width 5 gives a
             // half-height of 2.5. This needs m_TexMacaron loaded, since a null texture throws
             // here.
-            float _DimRatioMacherons = _DimClassique * m_TexMacaron.height / m_TexMacaron.width;
+            float _DimRatioMacarons = _DimClassique * m_TexMacaron.height / m_TexMacaron.width;
             m_RMacaron1.x 	 	= _pnt1.x-_DimClassique;
-            m_RMacaron1.y		= _pnt1.y-_DimRatioMacherons;
+            m_RMacaron1.y		= _pnt1.y-_DimRatioMacarons;
             m_RMacaron1.width	= 2 * _DimClassique;
-            m_RMacaron1.height	= 2 * _DimRatioMacherons;
+            m_RMacaron1.height	= 2 * _DimRatioMacarons;
             m_RMacaron2.x 	 	= _pnt2.x-_DimClassique;
-            m_RMacaron2.y		= _pnt2.y-_DimRatioMacherons;
+            m_RMacaron2.y		= _pnt2.y-_DimRatioMacarons;
             m_RMacaron2.width	= 2 * _DimClassique;
-            m_RMacaron2.height	= 2 * _DimRatioMacherons;
+            m_RMacaron2.height	= 2 * _DimRatioMacarons;
             // Each swing is rotated to lie along its own parallel side, in degrees.
             m_AlphaMacaron1 	= Mathf.Atan2( _pntF12.y - _pntF11.y, _pntF12.x - _pntF11.x ) * Mathf.Rad2Deg;
             m_AlphaMacaron2 	= Mathf.Atan2( _pntF22.y - _pntF21.y, _pntF22.x - _pntF21.x ) * Mathf.Rad2Deg;
