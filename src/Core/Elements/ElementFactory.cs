@@ -20,9 +20,8 @@ namespace TalreLin.Geometry.Core.Elements
 		{
 			// Keys on the simple type name. Two ElementBase subclasses with the same Name make
 			// ToDictionary throw, which fails the type's first use.
-			idTypeMap = Enumerable.ToDictionary(
-				ReflectionUtils.GetAllTypesExtending(AppDomain.CurrentDomain, typeof(ElementBase)),
-				type => type.Name);                
+			idTypeMap = ReflectionUtils.GetAllTypesExtending(AppDomain.CurrentDomain, typeof(ElementBase))
+				.ToDictionary(type => type.Name);
 		}
 
 		private ElementFactory()
