@@ -149,12 +149,11 @@ namespace TalreLin.Geometry.Display
                 return false;
 
             HSV tester  = (HSV)obj;
-            HSV me      = this;
 
-            if ( me.h != tester.h )
+            if ( h != tester.h )
                 return false;
 
-            if ( me.s != tester.s )
+            if ( s != tester.s )
                 return false;
 
             return true;

@@ -106,8 +106,7 @@ namespace TalreLin.Geometry.Display
 			float d = maxPos-minPos;
 			// Index 0 maps one step below maxPos and the last index to minPos, without clamping.
 			// In the example the step is 120, so index 0 gives 380 and index 4 gives -100.
-			float slidePosition = minPos+(objectCount-(_Index+1))*d/objectCount;
-			this.slidePosition.x = slidePosition;
+			slidePosition.x = minPos+(objectCount-(_Index+1))*d/objectCount;
 		}
 
 		public void SetSlidePos( Vector2 _Pos ) {

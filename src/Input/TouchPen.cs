@@ -155,10 +155,10 @@ namespace TalreLin.Geometry.Input
 		{
 			if(_lPt.Count == 0)return true;
 			
-			Vector3 LastPt = _lPt[_lPt.Count-1];
+			Vector2 LastPt = _lPt[_lPt.Count-1];
 			
 			// Points within 2 units of the last stored point are dropped, which thins the stroke.
-			if(Vector2.Distance(new Vector2(LastPt.x, LastPt.y),_newPt)>2)
+			if(Vector2.Distance(LastPt,_newPt)>2)
 				return true;
 			
 			return false;

@@ -261,11 +261,9 @@ namespace TalreLin.Geometry.Core.Elements
       // bottom: standard (400, 100) gives map (200, 50), and on a 540-high map that reads pixel
       // (200, 490).
       Vector2 pos = _pos.AdaptRealToStd() / m_RendSizeFactor;
-      Color _col = Color.white;
+      m_ColClicked = m_TexCollision.GetPixel(Mathf.RoundToInt(pos.x), m_TexCollision.height - Mathf.RoundToInt(pos.y));
 
-      _col = m_ColClicked = m_TexCollision.GetPixel(Mathf.RoundToInt(pos.x), m_TexCollision.height - Mathf.RoundToInt(pos.y));
-
-      return _col;
+      return m_ColClicked;
     }
 
     public void Draw()
