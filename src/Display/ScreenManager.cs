@@ -73,11 +73,11 @@ namespace TalreLin.Geometry.Display
         /// </summary>
         RATIO DetectScreenRatio( )
         {
-            float mRatio = Screen.width / (float)Screen.height;
+            float screenRatio = Screen.width / (float)Screen.height;
 
             for ( int i = 0; i < m_LScreen.Count; ++i )
             {
-                if (Mathf.Abs( m_LScreen[i].width / m_LScreen[i].height - mRatio ) <= 0.01f )
+                if (Mathf.Abs( m_LScreen[i].width / m_LScreen[i].height - screenRatio ) <= 0.01f )
                     return m_LRatio[i];
             }
             return RATIO.Unknown;

@@ -64,11 +64,11 @@ namespace TalreLin.Geometry.Display
 
             // The destroy callback is queued after the animation group, so the object outlives the
             // 2 s animations.
-            ActionSerie mActDispose = new ActionSerie();
-            mActDispose.AddAction(actAnim);
-            mActDispose.AddAction(actCallback);
+            ActionSerie actDispose = new ActionSerie();
+            actDispose.AddAction(actAnim);
+            actDispose.AddAction(actCallback);
 
-            mActManager.Add(mActDispose);
+            mActManager.Add(actDispose);
         }
 
         /// <summary>

@@ -76,10 +76,10 @@ namespace TalreLin.Geometry.Utilities
             int index = 0;
             for (; index < _Keys.Count; ++index)
             {
-                int num = SimpleSortedList.Default.Compare(key, _Keys[index]);
-                if (num == 0)
+                int comparison = SimpleSortedList.Default.Compare(key, _Keys[index]);
+                if (comparison == 0)
                     throw new InvalidOperationException("Unsupported duplicate keys");
-                if (num > 0)
+                if (comparison > 0)
                     break;
             }
             _Keys.Insert(index, key);
